@@ -414,6 +414,10 @@ public class Player : MonoBehaviour, IPoolItem {
    }
 
    void OnCollisionEnter2D(Collision2D collision) {
+      // Landing on the map (layer 11) grounds the player.
+      if (collision.gameObject.layer == 11) {
+         IsGround = true;
+      }
    }
 
    public virtual void damaged(float atk) {

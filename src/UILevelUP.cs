@@ -1,0 +1,5 @@
+/// <summary>
+/// The level-up popup.
+/// </summary>
+public class UILevelUP : UIPopup {
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// A popup that shows for a moment, then hides itself.
+/// </summary>
+public class UIPopup : MonoBehaviour {
+   public float showTime = 1f;
+
+   public void show() {
+      gameObject.SetActive(true);
+      StopCoroutine("hide");
+      StartCoroutine(hide());
+   }
+
+   IEnumerator hide() {
+      yield return new WaitForSeconds(showTime);
+      gameObject.SetActive(false);
+   }
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's KeyCode (not Unity).
+namespace UnityEngine;
+
+public enum KeyCode {
+   RightArrow, LeftArrow
+}
