@@ -8,7 +8,9 @@ using UnityEngine;
 /// and runs it from commands typed one a line, printing the state after each.
 /// </summary>
 public static class Program {
-   private const string USAGE = "commands: right | -right | left | -left | wait N | attack | aim DEGREES | swap | levelup | pause | skip | effect NAME";
+   private const string USAGE = "commands: right | -right | left | -left | wait N | attack | aim DEGREES | swap | levelup | dodge | pause | skip | effect NAME";
+
+   private static readonly string[] SOUNDS = {"walk", "jump", "argh", "death"};
 
    public static void Main(string[] args) {
       Player player = SceneBuilder.build(args.Length > 0 && args[0] == "gunner" ? Player.Type.Gunner : Player.Type.Archer);
@@ -43,6 +45,7 @@ public static class Program {
          case "aim": player.LookAt = float.Parse(arg, CultureInfo.InvariantCulture); return true;
          case "swap": player.swqpWeapon(); return true;
          case "levelup": player.levelUP(); return true;
+         case "dodge": PlayerData.Archer.Dodge = !PlayerData.Archer.Dodge; return true;
          case "pause": GameMap.IsPause = !GameMap.IsPause; return true;
          case "skip": GameMap.IsSkipMode = !GameMap.IsSkipMode; return true;
          case "effect": ParticlePool.obtain(arg).Play(); return true;
@@ -53,9 +56,10 @@ public static class Program {
    private static string state(Player player) {
       Transform map = GameMap.instance.transform;
       Transform[] monsters = Enumerable.Range(0, map.childCount).Select(map.GetChild).Where(child => child.GetComponent<Monster>() != null).ToArray();
-      return FormattableString.Invariant($"x={player.transform.position.x:0.00} y={player.transform.position.y:0.00} status={player.status} ground={player.IsGround} hp={player.HP} hearts={PlayerData.Current.Heart} sp={PlayerData.Current.SkillPoint} ") +
+      return FormattableString.Invariant($"x={player.transform.position.x:0.00} y={player.transform.position.y:0.00} turn={player.transform.localEulerAngles.y} tilt={player.topAngleObject.transform.localEulerAngles.z} vy={player.velocityY} status={player.status} ground={player.IsGround} hp={player.HP} hearts={PlayerData.Current.Heart} sp={PlayerData.Current.SkillPoint} ") +
          FormattableString.Invariant($"weapon={player.MainWeapon} {player.Weapon.CurBullet}/{player.Weapon.MaxBullet} aim={player.LookAt} monsters={monsters.Length} facing=[{string.Join(",", monsters.Select(m => m.localEulerAngles.y))}] ") +
          FormattableString.Invariant($"parallax={SceneBuilder.parallax[0].transform.localPosition.x:0.00},{SceneBuilder.parallax[1].transform.localPosition.x:0.00} effects={SceneBuilder.effects.Count(e => e.isPlaying)}/{SceneBuilder.effects.Count} ") +
-         $"popups=[{string.Join(",", SceneBuilder.popups.Where(popup => popup.activeSelf).Select(popup => popup.name))}] paused={GameMap.IsPause} skip={GameMap.IsSkipMode}";
+         $"popups=[{string.Join(",", SceneBuilder.popups.Where(popup => popup.activeSelf).Select(popup => popup.name))}] paused={GameMap.IsPause} skip={GameMap.IsSkipMode} sounds=[" +
+         string.Join(",", new[] {player.walkAudio, player.jumpAudio, AudioManager.instance.argh, AudioManager.instance.death}.Select((sound, i) => sound.isPlaying ? SOUNDS[i] : null).OfType<string>()) + "]";
    }
 }

@@ -25,7 +25,7 @@ public class Gun : MonoBehaviour, IWeapon {
       get {return CurBullet > 0 && reloadLeft <= 0;}
    }
 
-   void Start() {
+   void Awake() {
       reset();
    }
 

@@ -8,11 +8,6 @@ public class Component : Object {
    public Transform transform => gameObject.transform;
    public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
 
-   public override string name {
-      get => gameObject.name;
-      set => gameObject.name = value;
-   }
-
    public T GetComponent<T>() => gameObject.GetComponent<T>();
 
    public Component GetComponent(System.Type type) => gameObject.GetComponent(type);

@@ -5,7 +5,7 @@ public class Object {
    internal bool dead;
    internal System.Func<GameObject> recipe;
 
-   public virtual string name { get; set; }
+   public string name { get; set; }
 
    /// <summary>
    /// Builds a fresh object from a prefab's recipe.
