@@ -117,6 +117,7 @@ public class JobTests {
       Assert.Equal((0, 100), (PlayerData.Current.Heart, player.HP));
       Assert.Equal(player.Weapon.MaxBullet, player.Weapon.CurBullet);
       Assert.NotNull(popup("Revival"));
+      Assert.False(GameMap.IsPause);
       player.damaged(1000);
       Engine.run(125);
       Assert.True(GameMap.IsPause);
