@@ -54,10 +54,9 @@ public static class Program {
    }
 
    private static string state(Player player) {
-      Transform map = GameMap.instance.transform;
-      Transform[] monsters = Enumerable.Range(0, map.childCount).Select(map.GetChild).Where(child => child.GetComponent<Monster>() != null).ToArray();
+      Monster[] monsters = SceneBuilder.monsters();
       return FormattableString.Invariant($"x={player.transform.position.x:0.00} y={player.transform.position.y:0.00} turn={player.transform.localEulerAngles.y} tilt={player.topAngleObject.transform.localEulerAngles.z} vy={player.velocityY} status={player.status} ground={player.IsGround} hp={player.HP} hearts={PlayerData.Current.Heart} sp={PlayerData.Current.SkillPoint} ") +
-         FormattableString.Invariant($"weapon={player.MainWeapon} {player.Weapon.CurBullet}/{player.Weapon.MaxBullet} aim={player.LookAt} monsters={monsters.Length} facing=[{string.Join(",", monsters.Select(m => m.localEulerAngles.y))}] ") +
+         FormattableString.Invariant($"weapon={player.MainWeapon} {player.Weapon.CurBullet}/{player.Weapon.MaxBullet} aim={player.LookAt} monsters={monsters.Length} facing=[{string.Join(",", monsters.Select(m => m.transform.localEulerAngles.y))}] ") +
          FormattableString.Invariant($"parallax={SceneBuilder.parallax[0].transform.localPosition.x:0.00},{SceneBuilder.parallax[1].transform.localPosition.x:0.00} effects={SceneBuilder.effects.Count(e => e.isPlaying)}/{SceneBuilder.effects.Count} ") +
          $"popups=[{string.Join(",", SceneBuilder.popups.Where(popup => popup.activeSelf).Select(popup => popup.name))}] paused={GameMap.IsPause} skip={GameMap.IsSkipMode} sounds=[" +
          string.Join(",", new[] {player.walkAudio, player.jumpAudio, AudioManager.instance.argh, AudioManager.instance.death}.Select((sound, i) => sound.isPlaying ? SOUNDS[i] : null).OfType<string>()) + "]";

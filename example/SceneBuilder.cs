@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -55,6 +56,14 @@ public static class SceneBuilder {
       player.uiLevelUP = popup<UILevelUP>("LevelUP");
       Engine.run(1);
       return player;
+   }
+
+   /// <summary>
+   /// The monsters under the map.
+   /// </summary>
+   public static Monster[] monsters() {
+      Transform map = GameMap.instance.transform;
+      return Enumerable.Range(0, map.childCount).Select(i => map.GetChild(i).GetComponent<Monster>()).Where(monster => monster != null).ToArray();
    }
 
    private static void registerPrefabs() {

@@ -21,11 +21,6 @@ public class JobTests {
 
    private static GameObject popup(string name) => SceneBuilder.popups.Find(popup => popup.name == name && popup.activeSelf);
 
-   private static Monster[] monsters() {
-      Transform map = GameMap.instance.transform;
-      return Enumerable.Range(0, map.childCount).Select(i => map.GetChild(i).GetComponent<Monster>()).Where(m => m != null).ToArray();
-   }
-
    [Fact]
    public void legsShowOnePoseForEachState() {
       LegsStatus legs = player.bodies[0].GetComponent<LegsStatus>();
@@ -196,15 +191,15 @@ public class JobTests {
       Assert.Equal(count, GameMap.MonsterCount);
       GameMap.IsPause = false;
       Engine.run(300);
-      Assert.Equal(new[] {0f, 1f, 2f}, monsters().Select(monster => monster.BonusStatus));
-      Assert.All(monsters(), monster => Assert.Equal(SceneBuilder.SPAWNER_X, monster.transform.position.x));
+      Assert.Equal(new[] {0f, 1f, 2f}, SceneBuilder.monsters().Select(monster => monster.BonusStatus));
+      Assert.All(SceneBuilder.monsters(), monster => Assert.Equal(SceneBuilder.SPAWNER_X, monster.transform.position.x));
       Assert.Null(GameMap.popMonster());
    }
 
    [Fact]
    public void monstersTurnToThePlayerAtMostEvery015Seconds() {
       Engine.run(50);
-      MonsterLookAtPlayer monster = monsters()[0].GetComponent<MonsterLookAtPlayer>();
+      MonsterLookAtPlayer monster = SceneBuilder.monsters()[0].GetComponent<MonsterLookAtPlayer>();
       player.transform.position = new Vector3(20, SceneBuilder.GROUND);
       monster.Enable = true;
       Engine.run(1);
