@@ -85,11 +85,13 @@ public static class SceneBuilder {
          return monster;
       });
       Resources.add("Dodge", () => popup<UIDodge>("Dodge").gameObject);
-      Resources.add("Effects/Spark", () => {
-         ParticleSystem effect = obj("Spark").AddComponent<ParticleSystem>();
-         effects.Add(effect);
-         return effect.gameObject;
-      });
+      foreach (string name in new[] {"Spark", "Smoke"}) {
+         Resources.add("Effects/" + name, () => {
+            ParticleSystem effect = obj(name).AddComponent<ParticleSystem>();
+            effects.Add(effect);
+            return effect.gameObject;
+         });
+      }
    }
 
    private static GameObject player(Player.Type type) {

@@ -34,8 +34,8 @@ public class LegsStatus : Status {
       else if (status == Player.Status.RUN) {
          this.runAnimation.SetActive(true);
          this.animation.AnimationName = "run";
-         // The run animation is set to play once, not loop, each time this state is entered.
-         this.animation.loop = false;
+         // The run animation loops for as long as the player runs.
+         this.animation.loop = true;
          this.Jump.SetActive(false);
          this.front.SetActive(false);
          this.back.SetActive(false);

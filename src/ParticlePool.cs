@@ -17,17 +17,17 @@ public class ParticlePool : MonoBehaviour {
    }
 
    public static ParticleSystem obtain(string name) {
-      // Reuses any idle system whatever its name, so a call can return a different effect than the
-      // one asked for.
+      // Reuses an idle system of the effect asked for.
       for (int i = 0; i < effectList.Count; i++) {
-         if (effectList[i].isPlaying == false) {
+         if (effectList[i].isPlaying == false && effectList[i].gameObject.name == name) {
             effectList[i].gameObject.SetActive(true);
             return effectList[i];
          }
       }
 
-      // A new instance is created only when every pooled system is playing. The pool only grows.
+      // A new instance is created only when no system of that effect is idle. The pool only grows.
       GameObject effectObj = Instantiate(Resources.Load("Effects/" + name, typeof(GameObject))) as GameObject;
+      effectObj.name = name;
       ParticleSystem effect = effectObj.GetComponent<ParticleSystem>();
       effect.transform.parent = self;
       effectList.Add(effect);

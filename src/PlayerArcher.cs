@@ -21,6 +21,8 @@ public class PlayerArcher : Player {
    private float topLineAngleZ = 0;
    private float bottomLineAngleZ = 180;
 
+   private IEnumerator revound;
+
    public override void reset() {
       base.reset();
       this.shotting = false;
@@ -101,9 +103,10 @@ public class PlayerArcher : Player {
             dir = this.transform.localEulerAngles.y != 0 && dir == -1 ? 1 : -1;
          }
          if (originAngleZ == 0) {
-            StopCoroutine("shotRevound");
+            StopCoroutine(revound);
          }
-         StartCoroutine(shotRevound(dir, f));
+         revound = shotRevound(dir, f);
+         StartCoroutine(revound);
       }
       // Plays the release flick even when no arrow was fired.
       LeanTween.rotateLocal(this.shotHand.gameObject, new Vector3(0, 0, 60), 0.1f).setEase(LeanTweenType.easeOutQuad)

@@ -6,11 +6,13 @@ using System.Collections;
 /// </summary>
 public class UIPopup : MonoBehaviour {
    public float showTime = 1f;
+   private IEnumerator hiding;
 
    public void show() {
       gameObject.SetActive(true);
-      StopCoroutine("hide");
-      StartCoroutine(hide());
+      StopCoroutine(hiding);
+      hiding = hide();
+      StartCoroutine(hiding);
    }
 
    IEnumerator hide() {

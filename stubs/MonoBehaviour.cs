@@ -17,12 +17,10 @@ public class MonoBehaviour : Component {
    }
 
    /// <summary>
-   /// Stops the coroutines that the method of this name started.
+   /// Stops the coroutine that this enumerator runs, if any.
    /// </summary>
-   public void StopCoroutine(string methodName) {
-      foreach (IEnumerator routine in routines.Keys.ToList()) {
-         if (routine.GetType().Name.StartsWith("<" + methodName + ">")) routines.Remove(routine);
-      }
+   public void StopCoroutine(IEnumerator routine) {
+      if (routine != null) routines.Remove(routine);
    }
 
    private void step(IEnumerator routine) {

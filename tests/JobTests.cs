@@ -26,7 +26,7 @@ public class JobTests {
       LegsStatus legs = player.bodies[0].GetComponent<LegsStatus>();
       legs.setStatus(Player.Status.RUN);
       Assert.True(legs.runAnimation.activeSelf && !legs.front.activeSelf && !legs.back.activeSelf && !legs.Jump.activeSelf);
-      Assert.Equal(("run", false), (legs.animation.AnimationName, legs.animation.loop));
+      Assert.Equal(("run", true), (legs.animation.AnimationName, legs.animation.loop));
       legs.setStatus(Player.Status.JUMP);
       Assert.True(legs.Jump.activeSelf && !legs.runAnimation.activeSelf && !legs.front.activeSelf);
       legs.setStatus(Player.Status.IDLE);
@@ -219,11 +219,12 @@ public class JobTests {
    }
 
    [Fact]
-   public void particlePoolReusesAnIdleSystemWhateverItsName() {
+   public void particlePoolReusesAnIdleSystemOfTheSameEffect() {
       ParticleSystem spark = ParticlePool.obtain("Spark");
       spark.Play();
       Assert.NotSame(spark, ParticlePool.obtain("Spark"));
       Engine.run(60);
-      Assert.Same(spark, ParticlePool.obtain("Other"));
+      Assert.NotSame(spark, ParticlePool.obtain("Smoke"));
+      Assert.Same(spark, ParticlePool.obtain("Spark"));
    }
 }
