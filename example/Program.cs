@@ -43,7 +43,7 @@ public static class Program {
          case "wait": Engine.run(int.Parse(arg)); return true;
          case "attack": player.attack(0, 0); return true;
          case "aim": player.LookAt = float.Parse(arg, CultureInfo.InvariantCulture); return true;
-         case "swap": player.swqpWeapon(); return true;
+         case "swap": player.swapWeapon(); return true;
          case "levelup": player.levelUP(); return true;
          case "dodge": PlayerData.Archer.Dodge = !PlayerData.Archer.Dodge; return true;
          case "pause": GameMap.IsPause = !GameMap.IsPause; return true;

@@ -33,7 +33,7 @@ public class Player : MonoBehaviour, IPoolItem {
    public GameObject armsChildObject;
    public GameObject weaponParent;
    protected IWeapon weapon;
-   protected Transform weaponTranfrom;
+   protected Transform weaponTransform;
    [HideInInspector]public float velocityY;
 
    protected float originAngleZ;
@@ -107,13 +107,13 @@ public class Player : MonoBehaviour, IPoolItem {
          // y. For example, 120 becomes -120-180-1 = -301. Both branches take 1 degree off.
          if (-80 <= lookAtAngleZ && lookAtAngleZ < 90) {
             lookAtAngleZ -= 1f;
-            this.weaponTranfrom.rotation = Quaternion.Euler(
+            this.weaponTransform.rotation = Quaternion.Euler(
                new Vector3(0, 0, lookAtAngleZ)
                );
          }
          else {
             lookAtAngleZ = - lookAtAngleZ - 180 - 1f;
-            this.weaponTranfrom.rotation = Quaternion.Euler(
+            this.weaponTransform.rotation = Quaternion.Euler(
                new Vector3(0, 180, lookAtAngleZ)
                );
          }
@@ -123,15 +123,15 @@ public class Player : MonoBehaviour, IPoolItem {
    public IWeapon Weapon {
       set {
          // Setting Weapon equips by type. It does not store the object passed in.
-         eqiupWeapon(value.Type);
+         equipWeapon(value.Type);
       }
       get {
          return (weapon);
       }
    }
 
-   public Transform WeaponTranfrom {
-      get {return weaponTranfrom;}
+   public Transform WeaponTransform {
+      get {return weaponTransform;}
    }
 
    public Item.Weapon MainWeapon{get;set;}       
@@ -181,7 +181,7 @@ public class Player : MonoBehaviour, IPoolItem {
 
       this.body.transform.localEulerAngles = Vector3.zero;
 
-      weaponTranfrom = weaponParent.transform;
+      weaponTransform = weaponParent.transform;
       this.armsChildObject.transform.localEulerAngles = Vector3.zero;
       if (armsChildObject.transform.childCount >= 1) {
          this.armsChildObject.transform.GetChild(0).localEulerAngles = Vector3.zero;
@@ -224,7 +224,7 @@ public class Player : MonoBehaviour, IPoolItem {
       if (IsRightDown) {
          x += SPEED * Time.fixedDeltaTime * PlayerData.Current.Speed;
          if (IsGround) {
-            notifiToBodies(Status.RUN);
+            notifyBodies(Status.RUN);
          }
          if (Mathf.RoundToInt(this.transform.localEulerAngles.y) != 0) {
             this.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
@@ -233,7 +233,7 @@ public class Player : MonoBehaviour, IPoolItem {
       else if (IsLeftDown) {
          x -= SPEED * Time.fixedDeltaTime * PlayerData.Current.Speed;
          if (IsGround) {
-            notifiToBodies(Status.RUN);
+            notifyBodies(Status.RUN);
          }
          if (Mathf.RoundToInt(this.transform.localEulerAngles.y) != 180) {
             this.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
@@ -241,7 +241,7 @@ public class Player : MonoBehaviour, IPoolItem {
       }
       else {
          if (IsGround) {
-            notifiToBodies(Status.IDLE);
+            notifyBodies(Status.IDLE);
          }
       }
       // Compares the old x with the new one before the transform is written, so LastMovedDir is 1,
@@ -283,7 +283,7 @@ public class Player : MonoBehaviour, IPoolItem {
       
    }
 
-   public void notifiToBodies(Status status) {
+   public void notifyBodies(Status status) {
       // Body parts are told only when the state actually changes, but onRun runs on every RUN
       // call.
       if (this.status != status) {
@@ -384,12 +384,12 @@ public class Player : MonoBehaviour, IPoolItem {
    }
 
    void onRightDoubleDown() {
-      notifiToBodies(Player.Status.JUMP);
+      notifyBodies(Player.Status.JUMP);
       jump(1);
    }
 
    void onLeftDoubleDown() {
-      notifiToBodies(Player.Status.JUMP);
+      notifyBodies(Player.Status.JUMP);
       jump(-1);
    }
 
@@ -472,14 +472,14 @@ public class Player : MonoBehaviour, IPoolItem {
    }
 
    // weapons
-   public virtual void swqpWeapon() {
+   public virtual void swapWeapon() {
       (this.Weapon as Gun).reloadCancel();
       Item.Weapon temp = this.MainWeapon;
-      this.eqiupWeapon(this.SecondWeapon);
+      this.equipWeapon(this.SecondWeapon);
       this.SecondWeapon = temp;
    }
 
-   public virtual void eqiupWeapon(Item.Weapon type) {
+   public virtual void equipWeapon(Item.Weapon type) {
       // Equipping the type already held does nothing. A type that is not owned only changes
       // MainWeapon, and the old object stays.
       if (this.MainWeapon != type) {
@@ -493,7 +493,7 @@ public class Player : MonoBehaviour, IPoolItem {
             weaponObject.transform.parent = this.weaponParent.transform;
             weaponObject.transform.localPosition = Vector3.zero;
             weaponObject.transform.localEulerAngles = Vector3.zero;
-            weaponTranfrom = weaponObject.transform;
+            weaponTransform = weaponObject.transform;
             this.weapon = weaponObject.GetComponent(typeof(IWeapon)) as IWeapon;
          }
       }

@@ -158,9 +158,9 @@ public class PlayerArcher : Player {
    }
 
    // weapon
-   public override void swqpWeapon() {
+   public override void swapWeapon() {
       Item.Weapon temp = this.MainWeapon;
-      this.eqiupWeapon(this.SecondWeapon);
+      this.equipWeapon(this.SecondWeapon);
       this.SecondWeapon = temp;
    }
 }

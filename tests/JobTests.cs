@@ -121,9 +121,9 @@ public class JobTests {
    [Fact]
    public void equipsOwnedWeaponsBySwapOrSetter() {
       IWeapon bow = player.Weapon;
-      player.eqiupWeapon(Item.Weapon.Pistol);
+      player.equipWeapon(Item.Weapon.Pistol);
       Assert.Same(bow, player.Weapon);
-      player.swqpWeapon();
+      player.swapWeapon();
       Engine.run(1);
       Assert.Equal((Item.Weapon.Crossbow, Item.Weapon.Pistol), (player.Weapon.Type, player.SecondWeapon));
       Assert.Equal(1, player.weaponParent.transform.childCount);
@@ -142,7 +142,7 @@ public class JobTests {
       Assert.Equal(10, pistol.CurBullet);
       player.SecondWeapon = Item.Weapon.Bow;
       while (pistol.IsAttackable) pistol.shot(0, 0);
-      player.swqpWeapon();
+      player.swapWeapon();
       Engine.run(50);
       Assert.Equal(0, pistol.CurBullet);
    }
@@ -150,10 +150,10 @@ public class JobTests {
    [Fact]
    public void aimTurnsTheWeaponAndMirrorsItOutsideMinus80To90() {
       player.LookAt = 45;
-      Assert.Equal(44, player.WeaponTranfrom.rotation.eulerAngles.z, 3);
+      Assert.Equal(44, player.WeaponTransform.rotation.eulerAngles.z, 3);
       Assert.True(player.Weapon.getLookAtDir(0).x > 0);
       player.LookAt = 120;
-      Assert.Equal(new Vector3(0, 180, 59), player.WeaponTranfrom.rotation.eulerAngles);
+      Assert.Equal(new Vector3(0, 180, 59), player.WeaponTransform.rotation.eulerAngles);
       Assert.True(player.Weapon.getLookAtDir(0).x < 0);
    }
 
