@@ -43,7 +43,7 @@ public class GameMap : MonoBehaviour {
       IsPause = IsSkipMode = false;
    }
 
-   public static void registPlayer(Player player) {
+   public static void registerPlayer(Player player) {
       Player = player;
    }
 

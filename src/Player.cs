@@ -138,7 +138,7 @@ public class Player : MonoBehaviour, IPoolItem {
    public Item.Weapon SecondWeapon {get;set;}
 
    public virtual void AwakePoolItem() {
-      GameMap.registPlayer(this);
+      GameMap.registerPlayer(this);
       // Expects the weapon parent to already hold a weapon child at index 0.
       weapon = weaponParent.transform.GetChild(0).GetComponent(typeof(IWeapon)) as IWeapon;
    }
