@@ -16,24 +16,24 @@ public class PlayerArcher : Player {
    /// <summary>
    /// Blocks a new draw until the current one has been released in shootArrow.
    /// </summary>
-   private bool shotting = false;
+   private bool shooting = false;
 
    private float topLineAngleZ = 0;
    private float bottomLineAngleZ = 180;
 
-   private IEnumerator revound;
+   private IEnumerator recoiling;
 
    public override void reset() {
       base.reset();
-      this.shotting = false;
+      this.shooting = false;
       this.resetWeaponPosition();
       // Cancels after base.reset so that no leftover bow tween overwrites the reset pose.
       LeanTween.cancel(gameObject);
    }
 
    public override void attack(float x, float y) {
-      if (this.weapon.IsAttackable && this.HP > 0 && !this.shotting) {
-         this.shotting = true;
+      if (this.weapon.IsAttackable && this.HP > 0 && !this.shooting) {
+         this.shooting = true;
          shotAnimation(shootArrow);
       }
    }
@@ -85,12 +85,12 @@ public class PlayerArcher : Player {
 
    public void shootArrow() {
 		
-      shotting = false;
+      shooting = false;
       resetWeaponPosition();
       // The attack is checked again at release, since ammo or HP may have changed during the
       // 0.1-second draw.
       if (this.weapon.IsAttackable && this.HP > 0) {
-         float f = this.weapon.shot(0, 0);
+         float recoil = this.weapon.shot(0, 0);
          SmoothFollow2D.Shake();
          // The aim direction is combined with the body's facing to choose which way the recoil
          // kicks.
@@ -103,24 +103,24 @@ public class PlayerArcher : Player {
             dir = this.transform.localEulerAngles.y != 0 && dir == -1 ? 1 : -1;
          }
          if (originAngleZ == 0) {
-            StopCoroutine(revound);
+            StopCoroutine(recoiling);
          }
-         revound = shotRevound(dir, f);
-         StartCoroutine(revound);
+         recoiling = shotRecoil(dir, recoil);
+         StartCoroutine(recoiling);
       }
       // Plays the release flick even when no arrow was fired.
       LeanTween.rotateLocal(this.shotHand.gameObject, new Vector3(0, 0, 60), 0.1f).setEase(LeanTweenType.easeOutQuad)
          .setOnComplete(onCompleteShot);
    }
 
-   IEnumerator shotRevound(int dir, float f) {
-      float originAngleZ = this.armsChildObject.transform.localEulerAngles.z;
+   IEnumerator shotRecoil(int dir, float recoil) {
       for (int i = 0; i < 5; i++) {
          yield return null;
-         // Over 5 frames the upper body is pushed back 0.02·f per frame and rotated 3·f degrees
-         // per frame. After frame 5 that is 0.1·f and 15·f degrees. Then it snaps back.
-         topMoveObject.transform.localPosition = new Vector3(-(i+1)*0.02f*dir * f , (i+1)*0.02f*dir * f, 0);
-         topMoveObject.transform.localEulerAngles = new Vector3(0, 0, (i+1)*3*dir * f);
+         // Over 5 frames the upper body is pushed back 0.02·recoil per frame and rotated 3·recoil
+         // degrees per frame. After frame 5 that is 0.1·recoil and 15·recoil degrees. Then it snaps
+         // back.
+         topMoveObject.transform.localPosition = new Vector3(-(i+1)*0.02f*dir * recoil , (i+1)*0.02f*dir * recoil, 0);
+         topMoveObject.transform.localEulerAngles = new Vector3(0, 0, (i+1)*3*dir * recoil);
       }
       yield return null;
       topMoveObject.transform.localPosition = Vector3.zero;
