@@ -8,10 +8,10 @@ public class MonsterOnCollisionPlayer : MonoBehaviour {
    /// step while overlapping and can read which child collider fired from its name.
    /// </summary>
    void OnTriggerEnter2D(Collider2D other) {
-      monster.OnTriggerEnter2DEX(other, gameObject.name.ToString());
+      monster.OnTriggerEnter2DEX(other, gameObject.name);
    }
 
    void OnTriggerStay2D(Collider2D other) {
-      monster.OnTriggerEnter2DEX(other, gameObject.name.ToString());
+      monster.OnTriggerEnter2DEX(other, gameObject.name);
    }
 }

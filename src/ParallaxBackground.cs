@@ -14,7 +14,6 @@ public class ParallaxBackground : MonoBehaviour {
       if (GameMap.Player == null) {
          return;
       }
-      Vector3 playerVec = Camera.mainCamera.WorldToScreenPoint(GameMap.Player.transform.position);
       for (int i = 0; i < this.lists.Length; i++) {
          // Layer i moves at 1/(5+5i) of the player's x, so later layers move slower. For example,
          // at x=30, layer 0 shifts by -6 and layer 1 by -3.

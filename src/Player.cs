@@ -83,7 +83,7 @@ public class Player : MonoBehaviour, IPoolItem {
       get {return isGround;}
       set {
          // Landing clears the tilt that jump put on the upper body.
-         if (value == true) {
+         if (value) {
             this.topAngleObject.transform.localEulerAngles = Vector3.zero;
          }
          isGround = value;
@@ -126,7 +126,7 @@ public class Player : MonoBehaviour, IPoolItem {
          equipWeapon(value.Type);
       }
       get {
-         return (weapon);
+         return weapon;
       }
    }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Camera (not Unity, and no renderer): the screen point is the offset from the camera.
+// Stand-in for Unity's Camera (not Unity, and no renderer): it only marks the main camera.
 namespace UnityEngine;
 
 public class Camera : Component {
@@ -7,6 +7,4 @@ public class Camera : Component {
    private void Awake() {
       mainCamera = this;
    }
-
-   public Vector3 WorldToScreenPoint(Vector3 position) => position - transform.position;
 }
